@@ -1,0 +1,5 @@
+namespace Assets.Scripts.Turret {
+    internal class TurretConfiguration {
+        public int Range;
+    }
+}

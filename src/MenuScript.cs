@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class MenuScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+
+    public void Play()
+    {
+        LevelLoader.LoadLevel("LevelChoose", false);
+    }
+
+    public void Options()
+    {
+
+    }
+
+    public void Credits()
+    {
+
+    }
+}
