@@ -77,6 +77,7 @@ public class OptionsGUI : MonoBehaviour {
     }
 
     private void OnVolumeChanged(float value) {
+        _volume = value;
         ChangeVolume(value);
     }
 

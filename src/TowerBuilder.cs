@@ -58,7 +58,7 @@ public class TowerBuilder : MonoBehaviour, IClickable {
     }
 
     public void Upgrade(BuyItemEnum itemEnum) {
-        var upgradePrice = LevelPrices.CurrentPrices.PriceFor(itemEnum, 1);
+        var upgradePrice = PriceFor(itemEnum);
         if (LevelStats.EnoughMoney(upgradePrice)) {
             switch (itemEnum) {
                 case BuyItemEnum.StoneTower:

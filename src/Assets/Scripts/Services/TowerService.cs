@@ -1,0 +1,11 @@
+namespace Assets.Scripts.Services
+{
+    /// <summary>
+    /// Builders of the selected tower
+    /// </summary>
+    public class TowerService
+    {
+        public TowerBuilder SelectedTowerBuilder;
+        public TurretBuilder SelectedTurretBuilder;
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Utils
+{
+    public enum ScreenEdge
+    {
+        Top,
+        Bottom,
+        Right,
+        Left
+    }
+}

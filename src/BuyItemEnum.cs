@@ -1,0 +1,5 @@
+public enum BuyItemEnum
+{
+    WoodTower,
+    StoneTower
+}

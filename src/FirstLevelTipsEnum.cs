@@ -1,0 +1,7 @@
+public enum FirstLevelTipsEnum
+{
+    ClickBuildTower,
+    BuildTower,
+    BuildTurret,
+    End
+}
