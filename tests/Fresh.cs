@@ -1,0 +1,21 @@
+using System.IO;
+using Assets.Scripts.Enums;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Puts the game's static state back to a new player's: an empty progress file of the test's own</summary>
+public static class Fresh
+{
+    public static string Prefs()
+    {
+        var path = Path.Combine(Path.GetTempPath(), "td-tests", Path.GetRandomFileName() + ".json");
+        PlayerPrefs.FilePath = path;
+        UpgradeModelRepository.GetData().ForEach(x => x.Level = x.UpgradeType == TurretTypeEnum.Machinegun ? 1 : 0);
+        Advertisement.TestAnswer = null;
+        Time.timeScale = 1;
+        return path;
+    }
+}
