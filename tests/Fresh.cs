@@ -18,4 +18,21 @@ public static class Fresh
         Time.timeScale = 1;
         return path;
     }
+
+    /// <summary>Starts the example on a new player's progress; the log goes to the returned writer</summary>
+    public static StringWriter Game()
+    {
+        Prefs();
+        Host.Output = new StringWriter();
+        Host.Start();
+        return (StringWriter)Host.Output;
+    }
+
+    /// <summary>Types the commands; returns what the last one printed</summary>
+    public static string Do(params string[] commands)
+    {
+        var printed = string.Empty;
+        foreach (var command in commands) printed = Host.Do(command);
+        return printed;
+    }
 }
