@@ -38,6 +38,7 @@ public static class Host
             };
             _registered = true;
         }
+        Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         Application.LoadLevel(Consts.Maps.MAIN_MENU);
         Engine.Frame();
     }
@@ -153,11 +154,9 @@ public static class Host
         if (button != null || toggle != null)
         {
             if (!(button != null ? button.interactable : toggle.interactable)) return name + " is off.\n";
-            Input.mousePosition = go.transform.position;
             EventSystem.pointerOverUI = true;
-            if (button != null) button.onClick.Invoke();
-            else toggle.OnPointerClick(new PointerEventData(EventSystem.current));
-            Engine.Frame();
+            if (button != null) Engine.Frame(button.onClick.Invoke);
+            else Engine.Frame(() => toggle.OnPointerClick(new PointerEventData(EventSystem.current)));
             return string.Empty;
         }
         if (Camera.main == null) return "No camera to click through.\n";
@@ -179,8 +178,7 @@ public static class Host
     {
         var slider = Find(name) == null ? null : Find(name).GetComponent<Slider>();
         if (slider == null) return "No slider " + name + " here.\n";
-        slider.value = value;
-        Engine.Frame();
+        Engine.Frame(() => slider.value = value);
         return string.Empty;
     }
 

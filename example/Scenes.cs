@@ -15,13 +15,18 @@ public static partial class Scenes
         Engine.RegisterScene(Consts.Maps.LEVEL_LOADER_NAME, LevelLoaderScene);
         Engine.RegisterScene(Consts.Maps.LEVEL_CHOOSE_NAME, LevelChoose);
         Engine.RegisterScene(Consts.Maps.UPGRADE_NAME, Upgrade);
+        RegisterLevels();
     }
 
     /// <summary>An object with a name, parent and components</summary>
     public static GameObject Go(string name, Transform parent, params Type[] components)
     {
         var go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent);
+        if (parent != null)
+        {
+            go.transform.SetParent(parent);
+            go.transform.localPosition = Vector3.zero;
+        }
         foreach (var type in components) go.AddComponent(type);
         return go;
     }

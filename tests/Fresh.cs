@@ -28,6 +28,14 @@ public static class Fresh
         return (StringWriter)Host.Output;
     }
 
+    /// <summary>Starts the example and plays level 1 from the level selection</summary>
+    public static StringWriter Level()
+    {
+        var log = Game();
+        Do("click Play", "wait 1", "click Unlocked", "click Accept", "wait 1");
+        return log;
+    }
+
     /// <summary>Types the commands; returns what the last one printed</summary>
     public static string Do(params string[] commands)
     {

@@ -25,10 +25,9 @@ public class MenuTests
     public void LoaderShowsProgressThenTheScene()
     {
         Fresh.Game();
-        var first = Fresh.Do("click Play", "show");
-        Assert.Contains("LoadingBar (0, 0, 0) fill 0.25", first);
-        Assert.Contains("\"LOADING DIRECTLY\"", first);
-        Assert.Contains("fill 0.5", Fresh.Do("show"));
+        Assert.Contains("\"LOADING DIRECTLY\"", Fresh.Do("click Play", "show"));
+        Assert.Contains("LoadingBar (0, 0, 0) fill 0.25", Fresh.Do("show"));
+        Assert.Contains("LoadingBar (0, 0, 0) fill 0.5", Fresh.Do("show"));
         Assert.Contains("Scene LevelChoose", Fresh.Do("wait 1", "show"));
     }
 
