@@ -113,7 +113,7 @@ public static class Host
         for (var i = 0; i < Math.Max(1, (int)Math.Round(seconds / Engine.Step)); i++) Engine.Frame();
     }
 
-    /// <summary>A drag with the left button over half a second, the pointer moving with it</summary>
+    /// <summary>A drag with the left button over half a second</summary>
     public static void Drag(float dx, float dy)
     {
         const int frames = 16;
@@ -121,9 +121,7 @@ public static class Host
         Input.mouseButtons[0] = true;
         for (var i = 0; i < frames; i++)
         {
-            var delta = new Vector2(dx / frames, dy / frames);
-            Input.mousePosition = Input.mousePosition + (Vector3)delta;
-            IT_Gesture.Dragging(new DragInfo { isMouse = true, index = 0, delta = delta });
+            IT_Gesture.Dragging(new DragInfo { isMouse = true, index = 0, delta = new Vector2(dx / frames, dy / frames) });
             Engine.Frame();
         }
         Input.mouseButtons[0] = false;

@@ -42,9 +42,9 @@ public static partial class Scenes
 
     private static void Level()
     {
-        var camera = At(MainCamera(typeof(TouchMove), typeof(MouseMoveEgde)), 20, 30, 20);
-        camera.GetComponent<TouchMove>().XSpeed = 0.5f;
-        camera.GetComponent<TouchMove>().YSpeed = 0.5f;
+        var move = At(MainCamera(typeof(MouseMoveEgde), typeof(TouchMove)), 20, 30, 20).GetComponent<TouchMove>();
+        move.XSpeed = move.YSpeed = 0.2f;
+        move.ZoomSpeedModifier = 4;
         var terrain = Tagged(Go("Terrain", null, typeof(Terrain), typeof(MapBounds)), "TERRAIN");
         terrain.GetComponent<Terrain>().terrainData.size = new Vector3(40, 0, 40);
         Go("EventSystem", null, typeof(EventSystem));
@@ -87,6 +87,29 @@ public static partial class Scenes
         Label("Text", failed.transform, "Level failed");
         var options = OptionsWindow(canvas);
         Btn("MainMenu", failed.transform, options.ReturnToMainMenu);
+        var optionsButton = Go("OptionsButton", canvas, typeof(Button), typeof(OptionsBtn));
+        optionsButton.GetComponent<OptionsBtn>().SettingsWindow = options.transform;
+        Label("Text", optionsButton.transform, "Options");
+        Go("Fps", canvas, typeof(Text), typeof(FpsCounter));
+        MessageBox(canvas);
+        Tips(canvas);
+        Go("DebugText", canvas, typeof(Text), typeof(DebugHelper));
+        Go("DebugIndicator", canvas, typeof(Image), typeof(DebugIndicator));
+        At(Go("Marker", null, typeof(MeshRenderer), typeof(OnStartInvisible)), 2, 0, 20);
+        Go("WaterTile", At(Go("Water", null, typeof(PlanarReflection), typeof(WaterBase)), 20, -1, 36).transform, typeof(MeshRenderer), typeof(WaterTile));
+    }
+
+    private static void Tips(Transform canvas)
+    {
+        var tips = Make<FirstLevelTips>("FirstLevelTips", canvas);
+        tips.ClickHereToBuildArrow = Label("ClickHereToBuildArrow", tips.transform, "Here").transform;
+        tips.ClickHereToBuildGui = Label("ClickHereToBuildGui", tips.transform, "Click a tower spot").transform;
+        tips.BuildTower = Label("BuildTower", tips.transform, "Build a tower").transform;
+        tips.BuildTurretGui = Label("BuildTurretGui", tips.transform, "Build a turret on it").transform;
+        tips.SendWaveGui = Label("SendWaveGui", tips.transform, "Call the wave").transform;
+        tips.BuildTower.gameObject.SetActive(false);
+        tips.BuildTurretGui.gameObject.SetActive(false);
+        tips.SendWaveGui.gameObject.SetActive(false);
     }
 
     private static void Wave(GameObject holder, int count1, EnemyEnum type1, int count2, EnemyEnum type2, int health, int cash)

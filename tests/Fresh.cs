@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Assets.Scripts.Enums;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -34,6 +35,12 @@ public static class Fresh
         var log = Game();
         Do("click Play", "wait 1", "click Unlocked", "click Accept", "wait 1");
         return log;
+    }
+
+    /// <summary>The first line of what show printed for an object of that name</summary>
+    public static string Line(string shown, string name)
+    {
+        return shown.Split('\n').First(x => x.TrimStart().StartsWith(name + " "));
     }
 
     /// <summary>Types the commands; returns what the last one printed</summary>

@@ -12,11 +12,6 @@ public class LevelTests
         return shown.Split('\n').Count(x => x.TrimStart().StartsWith(name + " "));
     }
 
-    private static string Line(string shown, string name)
-    {
-        return shown.Split('\n').First(x => x.TrimStart().StartsWith(name + " "));
-    }
-
     private static void Unlock(TurretTypeEnum type, int level)
     {
         UpgradeModelRepository.LoadData(new[] { new UpgradeModel(type) { Level = level } }.ToList());
@@ -58,7 +53,7 @@ public class LevelTests
         Assert.Contains("\"Cash : 15\"", raised);
         Assert.Contains("WoodTower2(Clone)", raised);
         Assert.DoesNotContain("WoodTower1(Clone)", raised);
-        Assert.EndsWith("button off", Line(raised, "BtnUprTower"));
+        Assert.EndsWith("button off", Fresh.Line(raised, "BtnUprTower"));
 
         LevelStats.CurrentMoney = 100;
         var top = Fresh.Do("show", "click BtnUprTower", "tap 1200 100", "click TowerSpot", "show");
