@@ -22,13 +22,11 @@ namespace UnityEngine
         public override string name
         {
             get { return owner == null ? base.name : owner.name; }
-            set { owner.name = value; }
         }
 
         public string tag
         {
             get { return owner.tag; }
-            set { owner.tag = value; }
         }
 
         public T GetComponent<T>()
@@ -131,16 +129,6 @@ namespace UnityEngine
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
         }
 
         public void SetParent(Transform newParent)

@@ -3,7 +3,7 @@ namespace UnityEngine.EventSystems
 {
     public class EventSystem : MonoBehaviour
     {
-        public static EventSystem current { get; set; }
+        public static EventSystem current { get; private set; }
 
         /// <summary>Set by the host while its pointer is on a UI element it clicked</summary>
         public static bool pointerOverUI;
