@@ -1,11 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.Object, GameObject): not the real engine.
 // Objects, Instantiate (clones the whole tree) and Destroy; the life cycle lives in Engine.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using UnityEngine.Events;
 
 namespace UnityEngine
 {
