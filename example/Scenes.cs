@@ -143,7 +143,7 @@ public static partial class Scenes
     private static Transform MessageBox(Transform canvas)
     {
         var box = Go("MsgBox", canvas, typeof(UIWindow), typeof(MsgBox)).GetComponent<MsgBox>();
-        box.TextBox = Label("Text", box.transform, string.Empty);
+        box.TextBox = Label("Text", box.transform, "No ad can be shown now. Try again later.");
         Btn("Close", box.transform, box.Close);
         return box.transform;
     }
