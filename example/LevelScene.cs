@@ -92,7 +92,7 @@ public static partial class Scenes
         Label("Text", optionsButton.transform, "Options");
         Go("Fps", canvas, typeof(Text), typeof(FpsCounter));
         MessageBox(canvas);
-        Tips(canvas);
+        if (Engine.SceneName == "Lvl1") Tips(canvas);
         Go("DebugText", canvas, typeof(Text), typeof(DebugHelper));
         Go("DebugIndicator", canvas, typeof(Image), typeof(DebugIndicator));
         At(Go("Marker", null, typeof(MeshRenderer), typeof(OnStartInvisible)), 2, 0, 20);
