@@ -32,6 +32,12 @@ public class GuiMasterControl : MonoBehaviour
         Clicker.OnClickNothing += Clicker_OnClickNothing;
     }
 
+    void OnDestroy()
+    {
+        TowerScript.TowerSelected -= TowerScript_TowerSelected;
+        Clicker.OnClickNothing -= Clicker_OnClickNothing;
+    }
+
     private void Clicker_OnClickNothing(Clicker obj)
     {
         HideCurrentTowerScript();
@@ -50,7 +56,10 @@ public class GuiMasterControl : MonoBehaviour
         if (obj == null || SelectedTower == null || obj !=SelectedTower)
         {
             HideCurrentTowerScript();
-            OnTowerSelected(obj);
+            if (obj != null)
+            {
+                OnTowerSelected(obj);
+            }
         }
     }
 
