@@ -92,6 +92,13 @@ public class LevelTests
             .Select(x => string.Join(",", x.GetComponent<EnemySpawn>().ModelsInSpawns.Select(m => m.Type))).ToList();
         Assert.Equal("BugGreen,BugGreen,BatBlue,BatBlue,BugGreen,BugGreen", spawns[0]);
         Assert.Equal("BugGreen,BugGreen,BatBlue,BatBlue,BatBlue,BatBlue", spawns[1]);
+
+        var wave = GameObject.FindGameObjectWithTag("WAVE_HOLDER").AddComponent<EnemyWaveConfigurator>();
+        wave.EnemyCount1 = 6;
+        wave.EnemyType1 = EnemyEnum.BugGreen;
+        EnemyLevelManager.Current.GetAllEnemyWaves();
+        while (EnemyLevelManager.Current.WaveCount > 0) EnemyLevelManager.Current.SendWave();
+        Assert.Equal(new[] { 15, 15 }, GameObject.FindGameObjectsWithTag("SPAWN_CALLER_MARK").Select(x => x.GetComponent<EnemySpawn>().ModelsInSpawns.Count));
     }
 
     [Fact]

@@ -112,7 +112,7 @@ namespace Assets.Scripts.Enemy
                     }
                     else
                     {
-                        List<EnemyModel> enemysToaddd = enemyList.Take(spawns.Count).ToList();
+                        List<EnemyModel> enemysToaddd = enemyList.Take(enemyList.Count / (spawns.Count - counter + 1)).ToList();
                         enemysToaddd.ForEach(a =>
                             {
                                 enemyList.Remove(a);
