@@ -57,7 +57,7 @@ public class OptionsGUI : MonoBehaviour {
         }
         _fpsToogle.isOn = GameStats.ShowFpsCounter;
         _sliderVolume.value = GameStats.Volume;
-        OnVolumeChanged(1f);
+        OnVolumeChanged(GameStats.Volume);
     }
 
     private void OnFpsToggle(bool enable) {

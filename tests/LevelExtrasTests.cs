@@ -49,6 +49,9 @@ public class LevelExtrasTests
         Assert.Contains("slider 0.6", Fresh.Line(shown, "Volume"));
         Assert.EndsWith("toggle on", Fresh.Line(shown, "ShowFps"));
         Assert.Equal(1, GameStats.QualityLevel);
+        Assert.Equal(0.6f, AudioListener.volume);
+        Fresh.Do("click Close");
+        Assert.Equal(0.6f, GameStats.Volume);
     }
 
     [Fact]
