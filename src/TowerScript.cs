@@ -25,6 +25,10 @@ public class TowerScript : MonoBehaviour, IClickable {
         TurretBuilder.StateChanged += TurretBuilder_StateChanged;
     }
 
+    private void OnDestroy() {
+        TurretBuilder.StateChanged -= TurretBuilder_StateChanged;
+    }
+
 
     // Update is called once per frame
     private void Update() {}
@@ -35,7 +39,8 @@ public class TowerScript : MonoBehaviour, IClickable {
     }
 
     private void TurretBuilder_StateChanged(TurretBuilder obj) {
-        OnStateChanged();
+        if (obj == TurretBuilder)
+            OnStateChanged();
     }
 
     private void TowerBuilder_StateChanged(TowerBuilder obj) {

@@ -68,7 +68,12 @@ public class LevelTests
         Fresh.Level();
         var menu = Fresh.Do("click TowerSpot", "click BtnWoodTower", "show");
         Assert.Contains("\"Locked!\"", menu.Split(new[] { "Cannon" }, StringSplitOptions.None)[1]);
+        var changed = new System.Collections.Generic.List<TowerScript>();
+        Action<TowerScript> change = changed.Add;
+        TowerScript.TowerStateChanged += change;
         var built = Fresh.Do("click Button 1", "show");
+        TowerScript.TowerStateChanged -= change;
+        Assert.Equal(new[] { ReferenceManager.Tower.SelectedTowerBuilder.GetComponent<TowerScript>() }, changed);
         Assert.Contains("\"Cash : 30\"", built);
         Assert.Contains("MachineGun(Clone) (16, 2, 24)", built);
         Assert.Contains("\"Locked!\"", built);
