@@ -56,7 +56,7 @@ public class LevelBtnGui : MonoBehaviour
 
     void Refresh()
     {
-        if (!_model.Completed)
+        if (_model.Completed)
         {
             SetStars(_model.Stars);
         }

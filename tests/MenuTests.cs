@@ -45,9 +45,10 @@ public class MenuTests
     public void LevelSelectionOpensLevelsAfterCompletedOnesAndStartsTheChosen()
     {
         Fresh.Game();
-        GameStats.CompleteLevel(1, 0);
+        GameStats.CompleteLevel(1, 3);
         var levels = Fresh.Do("click Play", "wait 1", "show");
         Assert.Equal(9, levels.Split('\n').Count(x => x.Contains("Level(Clone)")));
+        Assert.Single(levels.Split('\n'), x => x.Contains("Star3"));
         Assert.Equal(2, levels.Split('\n').Count(x => x.Contains("Unlocked")));
 
         Assert.Contains("Unlocked (0, 0, 0) toggle on", Fresh.Do("click Unlocked 2", "show"));
