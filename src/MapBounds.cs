@@ -31,6 +31,6 @@ public class MapBounds : MonoBehaviour
         Terrain terr = terrainObject.GetComponent<Terrain>();
         if (terr == null) return;
         MaxBounds = terr.terrainData.size;
-        MaxBounds = new Vector3(MaxBounds.x + BorderRadiusWest, MaxBounds.z, MaxBounds.z - BorderRadiusNorth);
+        MaxBounds = new Vector3(MaxBounds.x - BorderRadiusWest, MaxBounds.y, MaxBounds.z - BorderRadiusNorth);
     }
 }

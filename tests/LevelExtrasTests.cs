@@ -72,7 +72,7 @@ public class LevelExtrasTests
     {
         Fresh.Level();
         Assert.Equal(5, CameraAfter("drag 9000 0").x);
-        Assert.Equal(45, CameraAfter("drag -9000 0").x);
+        Assert.Equal(35, CameraAfter("drag -9000 0").x);
         Assert.Equal(35, CameraAfter("drag 0 -9000").z);
         Assert.Equal(5, CameraAfter("drag 0 9000").z);
     }
