@@ -118,11 +118,12 @@ public static class Host
     {
         const int frames = 16;
         EventSystem.pointerOverUI = false;
-        Input.mouseButtons[0] = true;
+        Input.mouseButtons[0] = Input.mouseButtonsDown[0] = true;
         for (var i = 0; i < frames; i++)
         {
             IT_Gesture.Dragging(new DragInfo { isMouse = true, index = 0, delta = new Vector2(dx / frames, dy / frames) });
             Engine.Frame();
+            Input.mouseButtonsDown[0] = false;
         }
         Input.mouseButtons[0] = false;
         Engine.Frame();
@@ -167,9 +168,9 @@ public static class Host
     {
         Input.mousePosition = screenPoint;
         EventSystem.pointerOverUI = false;
-        Input.mouseButtons[0] = true;
+        Input.mouseButtons[0] = Input.mouseButtonsDown[0] = true;
         Engine.Frame();
-        Input.mouseButtons[0] = false;
+        Input.mouseButtons[0] = Input.mouseButtonsDown[0] = false;
     }
 
     public static string Slide(string name, float value)

@@ -28,7 +28,7 @@ public class Clicker : MonoBehaviour
             return;
         }
 
-        if (!Input.GetButton("Fire1"))
+        if (!Input.GetButtonDown("Fire1"))
         {
             return;
         }

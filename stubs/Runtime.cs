@@ -32,6 +32,8 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition;
         public static readonly bool[] mouseButtons = new bool[3];
+        /// <summary>The buttons that went down in this frame</summary>
+        public static readonly bool[] mouseButtonsDown = new bool[3];
         public static float scrollWheel;
 
         public static int touchCount
@@ -44,9 +46,9 @@ namespace UnityEngine
             return new Touch { fingerId = index };
         }
 
-        public static bool GetButton(string buttonName)
+        public static bool GetButtonDown(string buttonName)
         {
-            return buttonName == "Fire1" && mouseButtons[0];
+            return buttonName == "Fire1" && mouseButtonsDown[0];
         }
 
         public static bool GetMouseButton(int button)

@@ -32,8 +32,16 @@ public class LevelTests
     public void ClickingATowerSpotOpensItsMenuAndEmptyGroundClosesIt()
     {
         Fresh.Level();
+        Fresh.Level();
         var shown = Fresh.Do("click TowerSpot 2", "show");
+        Assert.Equal(1, Count(shown, "TowerMenu(Clone)"));
         Assert.Contains("TowerBuyPanel", shown);
+        var selections = 0;
+        Action<TowerScript> selected = x => selections++;
+        TowerScript.TowerSelected += selected;
+        Fresh.Do("drag 0 0");
+        TowerScript.TowerSelected -= selected;
+        Assert.Equal(1, selections);
         Assert.Contains("\"Price : 10\"", shown);
         Assert.Equal(new Vector3(28, 0, 16), ReferenceManager.Tower.SelectedTowerBuilder.transform.position);
         Assert.DoesNotContain("TowerMenu", Fresh.Do("tap 1200 100", "show"));
