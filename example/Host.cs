@@ -96,7 +96,7 @@ public static class Host
                     return Help;
             }
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is OverflowException)
         {
             return "Missing or wrong value. " + Help;
         }

@@ -18,6 +18,11 @@ public class DebugHelper : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        Application.logMessageReceived -= Application_logMessageReceived;
+    }
+
     // Update is called once per frame
     void Update()
     {

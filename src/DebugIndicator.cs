@@ -43,6 +43,11 @@ public class DebugIndicator : MonoBehaviour
             image.color = InactiveColor;
     }
 
+    void OnDestroy()
+    {
+        StateChanged -= DebugIndicator_StateChanged;
+    }
+
 
 
     // Update is called once per frame

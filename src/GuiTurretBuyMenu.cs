@@ -22,6 +22,7 @@ public class GuiTurretBuyMenu : MonoBehaviour
     void OnDestroy()
     {
         this._isDestroyed=true;
+        TowerScript.TowerStateChanged -= TowerScript_TowerStateChanged;
     }
 
     void TowerScript_TowerStateChanged(TowerScript obj)

@@ -112,7 +112,7 @@ public class LevelPrices : MonoBehaviour
                 upgradeStepCost = CurrentPrices.RocketTowerUpgradeStepPrice;
                 break;
             case Assets.Scripts.Enums.TurretTypeEnum.Sam:
-                upgradeStepCost = CurrentPrices.SamSiteTowerPrice;
+                upgradeStepCost = CurrentPrices.SamSiteTowerUpgradeStepPrice;
                 break;
             case Assets.Scripts.Enums.TurretTypeEnum.Tesla:
                 upgradeStepCost = CurrentPrices.TeslaTowerUpgradeStepPrice;

@@ -88,7 +88,7 @@ namespace Assets.Scripts.Enemy
             this.Health = _enemyScript.Hp;
             if (_alive)
             {
-                float barWidth = (_enemyScript.Hp / _enemyScript.MaxHp) * 100.0f;
+                float barWidth = (_enemyScript.Hp / _enemyScript.MaxHp) * _maxBarWidth;
                 HealthBar.rectTransform.sizeDelta = new Vector2(barWidth, HealthBar.rectTransform.sizeDelta.y);
             }
         }
