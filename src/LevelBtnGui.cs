@@ -82,8 +82,8 @@ public class LevelBtnGui : MonoBehaviour
                 Star3.gameObject.SetActive(false);
                 break;
             case 1:
-                Star1.gameObject.SetActive(false);
-                Star2.gameObject.SetActive(true);
+                Star1.gameObject.SetActive(true);
+                Star2.gameObject.SetActive(false);
                 Star3.gameObject.SetActive(false);
                 break;
             case 2:
