@@ -45,7 +45,7 @@ public class UpgradePrices : MonoBehaviour {
     }
 
     private static Int32 CalculateUpgradePrice(int unlockPrice, float upgradePriceFactor, int level) {
-        var price = unlockPrice + (unlockPrice / 2 * upgradePriceFactor) * level;
+        var price = unlockPrice + (unlockPrice / 2f * upgradePriceFactor) * level;
         return (int)Math.Round(price);
     }
 

@@ -80,11 +80,11 @@ public class MenuTests
         Assert.Equal("BuyAmplifier is off.\n", Fresh.Do("click BuyAmplifier"));
 
         var bought = Fresh.Do("click BuyCannon", "show");
-        Assert.Contains("\"Gems : 2\"", bought);
+        Assert.Contains("\"Gems : 1\"", bought);
         Assert.Contains("\"Upgrade Cannon level 2\"", bought);
         Assert.Contains("BuyCannon (0, 0, 0) button off", bought);
         Assert.Equal(1, UpgradeModelRepository.GetElementOfType(TurretTypeEnum.Cannon).Level);
-        Assert.Equal(2, GameStats.LoadGameState().GemsCount);
+        Assert.Equal(1, GameStats.LoadGameState().GemsCount);
         Assert.Contains("Scene LevelChoose", Fresh.Do("click Back", "wait 1", "show"));
     }
 
@@ -116,8 +116,8 @@ public class MenuTests
     [Fact]
     public void UpgradePricesRiseByLevelAndLockedTypesHaveNone()
     {
-        Assert.Equal(10, UpgradePrices.GetUpgradePriceFor(TurretTypeEnum.Cannon, 1));
-        Assert.Equal(20, UpgradePrices.GetUpgradePriceFor(TurretTypeEnum.Cannon, 3));
+        Assert.Equal(11, UpgradePrices.GetUpgradePriceFor(TurretTypeEnum.Cannon, 1));
+        Assert.Equal(24, UpgradePrices.GetUpgradePriceFor(TurretTypeEnum.Cannon, 3));
         Assert.Equal(35, UpgradePrices.GetUpgradePriceFor(TurretTypeEnum.Machinegun, 2));
         Assert.Equal(-1, UpgradePrices.GetUpgradePriceFor(TurretTypeEnum.Laser, 1));
         Assert.Equal(-1, UpgradePrices.GetUpgradePriceFor(TurretTypeEnum.None, 1));
