@@ -58,7 +58,7 @@ public class TurretScript : MonoBehaviour {
 
     private void Init() {
         if (!Turret) {
-            Turret = Turret = Helper.FindRecursive(transform, "Turret");
+            Turret = Helper.FindRecursive(transform, "Turret");
         }
 
         if (!Turret) {
