@@ -52,9 +52,9 @@ public class EnemySpawn : MonoBehaviour
             Logger.Log("Null enemy to instatiate " + model.Type);
             return;
         }
-        Object instatiated = Instantiate(prefab, transform.position, transform.rotation);
+        Transform instatiated = Instantiate(prefab, transform.position, transform.rotation);
 
-        EnemyScript script = ((Transform)instatiated).GetComponent<EnemyScript>();
+        EnemyScript script = instatiated.GetComponent<EnemyScript>();
         script.SetModifications(model);
     }
 }

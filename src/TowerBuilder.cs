@@ -139,7 +139,7 @@ public class TowerBuilder : MonoBehaviour, IClickable {
 
     private Transform SwichTowerPrefab(Transform prefab) {
         Destroy(_currentTowerModel.gameObject);
-        var tower = (Transform)Instantiate(prefab);
+        var tower = Instantiate(prefab);
         _currentTowerModel = tower;
         tower.transform.parent = transform;
         tower.transform.localPosition = new Vector3();

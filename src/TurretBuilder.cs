@@ -350,7 +350,7 @@ public class TurretBuilder : MonoBehaviour {
         DestroyTower();
         if (!prefab)
             return;
-        var tower = (Transform)Instantiate(prefab);
+        var tower = Instantiate(prefab);
         tower.transform.position = GetTurretPos();
         tower.SetParent(transform);
         _curretTurret = tower;

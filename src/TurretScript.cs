@@ -171,7 +171,7 @@ public class TurretScript : MonoBehaviour {
     }
 
     private void FireProjectile() {
-        var proj = (Transform) Instantiate(Projectile, ProjectileSpawn.position, Quaternion.identity);
+        var proj = Instantiate(Projectile, ProjectileSpawn.position, Quaternion.identity);
         var script = proj.GetComponent<ProjectileScript>();
 
         script.SetDestination(_enemy.transform.position);

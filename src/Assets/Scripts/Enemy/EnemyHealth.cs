@@ -68,7 +68,7 @@ namespace Assets.Scripts.Enemy
 
         public void ShowHealthBar()
         {
-            HealthBar = Instantiate(HealthBarPrefab) as Image;
+            HealthBar = Instantiate(HealthBarPrefab);
             _maxBarWidth = HealthBar.rectTransform.sizeDelta.x;
 
             HealthBar.transform.SetParentAndReset(GuiMasterControl.CurrentGuiMasterControl.MainCanvas);
