@@ -50,7 +50,7 @@ public class GameStats
 
     public static GameStatsModel LoadGameState()
     {
-        string data = PlayerPrefs.GetString("TD_STATS");
+        string data = PlayerPrefs.GetString(Consts.GameState.PREFS_KEY_NAME);
         GameStatsModel model;
         if (string.IsNullOrEmpty(data))
         {
@@ -90,7 +90,7 @@ public class GameStats
     {
         string stringToSave = JsonConvert.SerializeObject(gameStats);
         string encoded = stringToSave.ToBase64();
-        PlayerPrefs.SetString("TD_STATS", encoded);
+        PlayerPrefs.SetString(Consts.GameState.PREFS_KEY_NAME, encoded);
         PlayerPrefs.Save();
 
         if(GameStatsSaved!=null)

@@ -16,19 +16,19 @@ public class LevelLoader : MonoBehaviour {
     public static void LoadLevel(string level, bool showAds = false) {
         levelName = level;
         ShowAds = showAds;
-        Application.LoadLevel("LevelLoader");
+        Application.LoadLevel(Consts.Maps.LEVEL_LOADER_NAME);
     }
 
     public static void LoadLevelSelect() {
-        LoadLevel("LevelChoose");
+        LoadLevel(Consts.Maps.LEVEL_CHOOSE_NAME);
     }
 
     public static void LoadUpgradeMenu() {
-        LoadLevel("Upgrade");
+        LoadLevel(Consts.Maps.UPGRADE_NAME);
     }
 
     public static void LoadMainMenu() {
-        LoadLevel("MainMenu");
+        LoadLevel(Consts.Maps.MAIN_MENU);
     }
 
     private void Start() {

@@ -14,7 +14,7 @@ public class MenuScript : MonoBehaviour {
 
     public void Play()
     {
-        LevelLoader.LoadLevel("LevelChoose", false);
+        LevelLoader.LoadLevel(Consts.Maps.LEVEL_CHOOSE_NAME, false);
     }
 
     public void Options()
